@@ -640,7 +640,7 @@ namespace TimeAxisControl
 
             paintTramsition(e);
 
-            Parent.Parent.Invalidate(false);
+            Parent?.Parent?.Invalidate(false);
         }
 
         private void paintTramsition(PaintEventArgs e)

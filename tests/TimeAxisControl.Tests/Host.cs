@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -49,29 +50,47 @@ namespace TimeAxisControl.Tests
         }
 
         /// <summary>
-        /// Presses at fromX, moves through each of toX and releases at the last, all at y 10 in the
-        /// control's own coordinates.
+        /// Presses at fromX and moves to toX, at y 10 in the control's own coordinates, then
+        /// releases there unless told not to.
         /// </summary>
-        public static void Drag(Control control, int fromX, params int[] toX)
+        public static void Drag(Control control, int fromX, int toX, bool release = true)
         {
             Invoke(control, "OnMouseDown", At(fromX));
-            foreach (var x in toX)
+            Invoke(control, "OnMouseMove", At(toX));
+            if (release)
             {
-                Invoke(control, "OnMouseMove", At(x));
+                Invoke(control, "OnMouseUp", At(toX));
             }
-            Invoke(control, "OnMouseUp", At(toX[toX.Length - 1]));
         }
 
         /// <summary>
-        /// Drags data over the tracks panel to a point in its coordinates and drops it there when
-        /// the panel accepts it; returns the effect the panel set.
+        /// Whether the frame that previews a stretch, a move or a drop is shown.
         /// </summary>
-        public DragDropEffects Drop(object data, Point point)
+        public bool FrameShown
+        {
+            get { return this.Tracks.Controls.OfType<Panel>().All(p => p.Visible); }
+        }
+
+        /// <summary>
+        /// Drags data over the tracks panel to a point in its coordinates; the panel sets the
+        /// effect it accepts.
+        /// </summary>
+        public DragEventArgs DragOver(object data, Point point)
         {
             var screen = this.Tracks.PointToScreen(point);
             var e = new DragEventArgs(new DataObject(data), 0, screen.X, screen.Y, DragDropEffects.All, DragDropEffects.None);
             Invoke(this.Tracks, "OnDragEnter", e);
             Invoke(this.Tracks, "OnDragOver", e);
+            return e;
+        }
+
+        /// <summary>
+        /// Drags data to a point of the tracks panel and drops it there when the panel accepts
+        /// it; returns the effect the panel set.
+        /// </summary>
+        public DragDropEffects Drop(object data, Point point)
+        {
+            var e = this.DragOver(data, point);
             if (e.Effect != DragDropEffects.None)
             {
                 Invoke(this.Tracks, "OnDragDrop", e);
