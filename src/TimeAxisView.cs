@@ -939,12 +939,18 @@ namespace TimeAxisControl
         private void AddItemInfo(TimeAxisViewItem tavi, Timelines timeline, bool isDragDrop = false)
         {
             #region 移除项目事件
-            // Handlers are detached before they are attached. For TramsitionChanged, -= with an
-            // equal delegate removes an earlier subscription, so an item added twice keeps one.
+            // Handlers are detached before they are attached, so an item added twice keeps one of
+            // each. RemoveEvent finds the event keys of .NET Framework's Control only; -= with an
+            // equal delegate removes an earlier subscription wherever the keys are named otherwise,
+            // as under Mono.
             tavi.RemoveEvent("EventEnter", "data_Enter");
             tavi.RemoveEvent("EventMouseDown", "data_MouseDown");
             tavi.RemoveEvent("EventMouseMove", "data_MouseMove");
             tavi.RemoveEvent("EventMouseUp", "data_MouseUp");
+            tavi.Enter -= new EventHandler(data_Enter);
+            tavi.MouseDown -= new MouseEventHandler(data_MouseDown);
+            tavi.MouseMove -= new MouseEventHandler(data_MouseMove);
+            tavi.MouseUp -= new MouseEventHandler(data_MouseUp);
             tavi.TramsitionChanged -= new TramsitionChangeEvent(this.data_TramsitionChanged);
             #endregion
 
