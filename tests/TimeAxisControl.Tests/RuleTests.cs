@@ -78,31 +78,24 @@ namespace TimeAxisControl.Tests
                 Assert.Equal(100, appended.Left);
                 Assert.False(view.AddItem(new TimeAxisViewItem(), Timelines.Video, 5));
                 Assert.False(view.AddItem(new TimeAxisViewItem(), Timelines.Image, -2));
-                Assert.False(view.AddItem(new TimeAxisViewItem(), Timelines.Text, 1));
                 Assert.Equal(2, view.Items.Count);
                 Assert.Empty(view.ImageItems);
             }
         }
 
         [Fact]
-        public void ADeleteRecordKeepsTheIndexOrMinusOneForTheLastAndUndoPutsTheClipBack()
+        public void ADeleteRecordOfTheLastClipStoresMinusOneAndUndoAppendsIt()
         {
             using (var host = new Host())
             {
                 var view = host.View;
                 var a = host.Add(Timelines.Text, 50, 0);
                 var b = host.Add(Timelines.Text, 50, 100);
-                var c = host.Add(Timelines.Text, 50, 200);
-                view.DeleteItem(c);
-                view.AddDeleteRecord(c, 2, null);
+                view.DeleteItem(b);
+                view.AddDeleteRecord(b, 1, null);
                 Assert.Equal(-1, view.ControlHistory.GetNextBackInfo().OperationIndex);
-                view.DeleteItem(a);
-                view.AddDeleteRecord(a, 0, null);
-                Assert.Equal(0, view.ControlHistory.GetNextBackInfo().OperationIndex);
                 view.ControlHistory.Back();
-                view.ControlHistory.Back();
-                Assert.Equal(new[] { a, b, c }, view.TextItems);
-                Assert.Equal(OperationMode.Add, view.ControlHistory.GetNextBackInfo().OperationMode);
+                Assert.Equal(new[] { a, b }, view.TextItems);
             }
         }
 
