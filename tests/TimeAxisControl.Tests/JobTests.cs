@@ -472,13 +472,13 @@ namespace TimeAxisControl.Tests
                 using (var bitmap = Host.Paint(clip))
                 {
                     Assert.Equal(Color.Red.ToArgb(), bitmap.GetPixel(40, 30).ToArgb());
-                    Func<int, bool> darkColumn = x => Enumerable.Range(0, clip.Height).Any(y =>
+                    Predicate<int> darkColumn = x => Enumerable.Range(0, clip.Height).Any(y =>
                     {
                         var p = bitmap.GetPixel(x, y);
                         return p.A > 0 && p.R + p.G + p.B < 150;
                     });
-                    Assert.True(Enumerable.Range(100, 50).Any(darkColumn));
-                    Assert.False(Enumerable.Range(clip.Width - 4, 4).Any(darkColumn));
+                    Assert.Contains(Enumerable.Range(100, 50), darkColumn);
+                    Assert.DoesNotContain(Enumerable.Range(clip.Width - 4, 4), darkColumn);
                     selectedBorder = bitmap.GetPixel(0, 30);
                 }
                 host.View.SelectedItem = null;
