@@ -15,7 +15,7 @@ namespace TimeAxisControl.Tests
     /// </summary>
     sealed class Host : IDisposable
     {
-        public Form Form { get; }
+        private readonly Form _form;
         public TimeAxisView View { get; }
         /// <summary>
         /// The panel that holds the clips and takes drops.
@@ -24,11 +24,11 @@ namespace TimeAxisControl.Tests
 
         public Host()
         {
-            this.Form = new Form { ClientSize = new Size(760, 240) };
+            this._form = new Form { ClientSize = new Size(760, 240) };
             this.View = new TimeAxisView { Width = 760 };
-            this.Form.Controls.Add(this.View);
+            this._form.Controls.Add(this.View);
             this.Tracks = (Control)typeof(TimeAxisView).GetField("panItems", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(this.View);
-            this.Form.Show();
+            this._form.Show();
             Application.DoEvents();
         }
 
@@ -113,7 +113,7 @@ namespace TimeAxisControl.Tests
 
         public void Dispose()
         {
-            this.Form.Dispose();
+            this._form.Dispose();
         }
     }
 }

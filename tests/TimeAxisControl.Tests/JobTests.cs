@@ -290,7 +290,7 @@ namespace TimeAxisControl.Tests
                 var view = host.View;
                 view.CanDragDrop = true;
                 var a = host.Add(Timelines.Video, 100);
-                var b = host.Add(Timelines.Video, 100);
+                host.Add(Timelines.Video, 100);
                 DataDrapDropEventArgs dropped = null;
                 view.DataDrapDrop += (s, e) => dropped = e;
                 var clip = new TimeAxisViewItem { Width = 60, Group = Timelines.Video | Timelines.Image };

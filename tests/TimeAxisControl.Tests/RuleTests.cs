@@ -155,7 +155,6 @@ namespace TimeAxisControl.Tests
         {
             using (var host = new Host())
             {
-                var view = host.View;
                 var a = host.Add(Timelines.Audio, 100, 0);
                 var b = host.Add(Timelines.Audio, 100, 150);
                 var c = host.Add(Timelines.Audio, 100, 400);
