@@ -32,8 +32,7 @@ namespace TimeAxisExample
             view.AddItem(new TimeAxisViewItem { Text = "Subtitle", Left = 180, Width = 90 }, Timelines.Text, -1);
             view.AddItem(new TimeAxisViewItem { Text = "Music", Left = 0, Width = 300 }, Timelines.Audio, -1);
             var first = view.VideoItems[0];
-            // MediaTime is where the transition starts, so a clip dropped after the first clip lands there.
-            first.Tramsition = NewTramsition(view, (first.Width - TramsitionPixels) * view.TimeProportion);
+            first.Tramsition = NewTramsition(view);
             view.ControlHistory.ClearRecord();
 
             var x = 0;
@@ -49,19 +48,19 @@ namespace TimeAxisExample
             AddButton(form, "Drag a new clip", ref x).MouseDown += (s, e) =>
                 ((Control)s).DoDragDrop(new TimeAxisViewItem { Text = "New clip", Width = 100, Group = Timelines.All }, DragDropEffects.Copy);
             AddButton(form, "Drag a transition", ref x).MouseDown += (s, e) =>
-                ((Control)s).DoDragDrop(NewTramsition(view, 0), DragDropEffects.Copy);
+                ((Control)s).DoDragDrop(NewTramsition(view), DragDropEffects.Copy);
 
             Application.Run(form);
         }
 
-        private static TramsitionData NewTramsition(TimeAxisView view, long mediaTime)
+        private static TramsitionData NewTramsition(TimeAxisView view)
         {
             var thumbnail = new Bitmap(16, 16);
             using (var g = Graphics.FromImage(thumbnail))
             {
                 g.Clear(Color.MediumPurple);
             }
-            return new TramsitionData { MediaTime = mediaTime, VideoTimeLength = TramsitionPixels * view.TimeProportion, ThumbnailImage = thumbnail };
+            return new TramsitionData { VideoTimeLength = TramsitionPixels * view.TimeProportion, ThumbnailImage = thumbnail };
         }
 
         private static Control AddButton(Form form, string text, ref int x)

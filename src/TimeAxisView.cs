@@ -1764,8 +1764,7 @@ namespace TimeAxisControl
             // This returns the Left a dropped clip should take. In the left half of a clip it is
             // that clip's start; in the right half it is after the clip; past all clips it is
             // after the last one, or the scroll origin when the track is empty. After a clip with
-            // a transition, the position comes from the transition's MediaTime divided by
-            // TimeProportion.
+            // a transition, it is that clip's end less the transition's length.
             int left = 0;
 
             TimeAxisViewItem tCur = null;
@@ -1787,7 +1786,7 @@ namespace TimeAxisControl
                 {
                     if (tCur.Tramsition != null)
                     {
-                        left = (int)(tCur.Tramsition.MediaTime / this.TimeProportion);
+                        left = tCur.Left + tCur.Width - (int)(tCur.Tramsition.VideoTimeLength / this.TimeProportion);
                     }
                     else
                     {
@@ -1803,7 +1802,7 @@ namespace TimeAxisControl
                 {
                     if (this.VideoItems[this.VideoItems.Count - 1].Tramsition != null)
                     {
-                        left = (int)(this.VideoItems[this.VideoItems.Count - 1].Tramsition.MediaTime / this.TimeProportion);
+                        left = this.VideoItems[this.VideoItems.Count - 1].Left + this.VideoItems[this.VideoItems.Count - 1].Width - (int)(this.VideoItems[this.VideoItems.Count - 1].Tramsition.VideoTimeLength / this.TimeProportion);
                     }
                     else
                     {

@@ -130,6 +130,24 @@ namespace TimeAxisControl.Tests
         }
 
         [Fact]
+        public void AClipDroppedOnTheRightHalfOfAVideoClipWithATransitionGoesJustAfterIt()
+        {
+            using (var host = new Host())
+            {
+                var view = host.View;
+                view.CanDragDrop = true;
+                var a = host.Add(Timelines.Video, 100);
+                var b = host.Add(Timelines.Video, 100);
+                var c = host.Add(Timelines.Video, 100);
+                b.Tramsition = new TramsitionData { VideoTimeLength = 20 * view.TimeProportion };
+                var dropped = new TimeAxisViewItem { Width = 50, Group = Timelines.All };
+                host.Drop(dropped, new Point(170, view.VideoRectangle.Top + 10));
+                Assert.Equal(180, dropped.Left);
+                Assert.Equal(new[] { a, b, dropped, c }, view.VideoItems);
+            }
+        }
+
+        [Fact]
         public void AClipMovedOnAnImageTrackStopsAtItsNeighbourOrTakesTheGapBeforeTheClipUnderThePointer()
         {
             using (var host = new Host())
