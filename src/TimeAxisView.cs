@@ -1784,14 +1784,7 @@ namespace TimeAxisControl
                 }
                 else
                 {
-                    if (tCur.Tramsition != null)
-                    {
-                        left = tCur.Left + tCur.Width - (int)(tCur.Tramsition.VideoTimeLength / this.TimeProportion);
-                    }
-                    else
-                    {
-                        left = tCur.Left + tCur.Width;
-                    }
+                    left = this.GetNextLeftByIndex(tCur);
                 }
             }
             //大于集合中的所有对象
@@ -1800,14 +1793,7 @@ namespace TimeAxisControl
                 left = this.panItems.DisplayRectangle.Left;
                 if (this.VideoItems != null && this.VideoItems.Count > 0)
                 {
-                    if (this.VideoItems[this.VideoItems.Count - 1].Tramsition != null)
-                    {
-                        left = this.VideoItems[this.VideoItems.Count - 1].Left + this.VideoItems[this.VideoItems.Count - 1].Width - (int)(this.VideoItems[this.VideoItems.Count - 1].Tramsition.VideoTimeLength / this.TimeProportion);
-                    }
-                    else
-                    {
-                        left = this.VideoItems[this.VideoItems.Count - 1].Left + this.VideoItems[this.VideoItems.Count - 1].Width;
-                    }
+                    left = this.GetNextLeftByIndex(this.VideoItems[this.VideoItems.Count - 1]);
                 }
             }
             return left; ;
