@@ -42,6 +42,10 @@ namespace TimeAxisControl
                 {
                     PaintControl();
                 }
+                else if (ParentControl != null)
+                {
+                    ParentControl.Invalidate(Rectangle);
+                }
             }
         }
 
@@ -255,7 +259,6 @@ namespace TimeAxisControl
                 SetPaintImage();
             }
         }
-        private Graphics _g;
         private Bitmap _printImage;
 
         /// <summary>
@@ -287,11 +290,11 @@ namespace TimeAxisControl
         {
             if (Visible && ParentControl != null)
             {
-                // The Graphics is created once from the parent and reused; a parent set later is
-                // not picked up.
-                if (_g == null)
-                    _g = ParentControl.CreateGraphics();
-                PaintControl(_g);
+                // A Graphics is made from the parent for each drawing and released after it.
+                using (Graphics g = ParentControl.CreateGraphics())
+                {
+                    PaintControl(g);
+                }
             }
         }
 

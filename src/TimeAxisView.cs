@@ -1404,6 +1404,7 @@ namespace TimeAxisControl
             {
                 var br = new TextureBrush(this.ViewHeaderBackImage);
                 g.FillRectangle(br, 0, 0, this.Width, this.ViewHeaderHeight);
+                br.Dispose();
             }
             {
                 int index = 0;

@@ -118,6 +118,10 @@ namespace TimeAxisControl
                 if (_tramsition == value) return;
                 var eventArgs = new TramsitionChangeEventArgs();
                 eventArgs.OldTramsition = _tramsition;
+                if (_tramsition != null)
+                {
+                    _tramsition.ValeuChanged -= this.Tramsition_ValeuChanged;
+                }
                 _tramsition = value;
 
                 if (TimeAxisView != null && !TimeAxisView.ControlHistory.IsUndoing)
@@ -131,19 +135,24 @@ namespace TimeAxisControl
 
                 if (value != null)
                 {
-                    value.ValeuChanged += (obj, e) =>
-                    {
-                        if (TramsitionChanged != null)
-                        {
-                            TramsitionChanged(this, e);
-                        }
-                    };
+                    value.ValeuChanged += this.Tramsition_ValeuChanged;
                 }
 
                 if (TramsitionChanged != null)
                 {
                     TramsitionChanged(this, eventArgs);
                 }
+            }
+        }
+
+        /// <summary>
+        /// Passes a change of the transition's data on as this item's TramsitionChanged.
+        /// </summary>
+        private void Tramsition_ValeuChanged(object obj, TramsitionChangeEventArgs e)
+        {
+            if (TramsitionChanged != null)
+            {
+                TramsitionChanged(this, e);
             }
         }
 
@@ -200,7 +209,7 @@ namespace TimeAxisControl
             get { return _selected; }
             set
             {
-                if (!TimeAxisView.CanSelectSubItem)
+                if (this.TimeAxisView != null && !this.TimeAxisView.CanSelectSubItem)
                 {
                     if (value == true)
                     {
@@ -307,7 +316,7 @@ namespace TimeAxisControl
                 if (_image != value)
                 {
                     _image = value;
-                    Update();
+                    Invalidate();
                 }
             }
         }
@@ -457,7 +466,11 @@ namespace TimeAxisControl
         private void TimeAxisViewItem_Load(object sender, EventArgs e)
         {
             _borderImageSelected_M = new Bitmap(1, Height);
-            Graphics.FromImage(_borderImageSelected_M).DrawImage(Resources.ViewItemSelected_M, 0, 0, _borderImageSelected_M.Width, _borderImageSelected_M.Height);
+            using (Graphics g = Graphics.FromImage(_borderImageSelected_M))
+            using (Bitmap middle = Resources.ViewItemSelected_M)
+            {
+                g.DrawImage(middle, 0, 0, _borderImageSelected_M.Width, _borderImageSelected_M.Height);
+            }
         }
         #endregion
 
@@ -590,7 +603,7 @@ namespace TimeAxisControl
 
             int itemWidth;
 
-            if (this.TimeAxisView.VideoItems.IndexOf(this) != this.TimeAxisView.VideoItems.Count - 1 && Tramsition != null)
+            if (this.TimeAxisView != null && this.TimeAxisView.VideoItems.IndexOf(this) != this.TimeAxisView.VideoItems.Count - 1 && Tramsition != null)
             {
                 itemWidth = this.Width - 2 - (int)(Tramsition.VideoTimeLength / this.TimeAxisView.TimeProportion);
             }
@@ -669,7 +682,7 @@ namespace TimeAxisControl
                 }
             }
 
-            if (this.TimeAxisView.VideoItems.IndexOf(this) != this.TimeAxisView.VideoItems.Count - 1 && Tramsition != null && Tramsition.ThumbnailImage != null)
+            if (this.TimeAxisView != null && this.TimeAxisView.VideoItems.IndexOf(this) != this.TimeAxisView.VideoItems.Count - 1 && Tramsition != null && Tramsition.ThumbnailImage != null)
             {
                 showWidth = (int)(Tramsition.VideoTimeLength / this.TimeAxisView.TimeProportion) - _btnTensileLeft.Size.Width * 2 - 2;
                 startLeft = this.Width - _btnTensileLeft.Size.Width - 1 - showWidth;
@@ -691,7 +704,11 @@ namespace TimeAxisControl
             Graphics g = Graphics.FromImage(b);
             Brush backBrush = new LinearGradientBrush(new Point(0, 0), new Point(0, Height), GradientTopColor, GradientBottomColor);
             g.FillRectangle(backBrush, 0, 0, b.Width, b.Height);
+            backBrush.Dispose();
+            g.Dispose();
+            Image oldBackground = BackgroundImage;
             BackgroundImage = b;
+            oldBackground?.Dispose();
         }
 
         private void PaintTensile(PaintEventArgs e)
@@ -716,17 +733,20 @@ namespace TimeAxisControl
                 Brush brush = new TextureBrush(_borderImageSelected_M);
                 e.Graphics.DrawImage(_borderImageSelected_L, 0, 0, _borderImageSelected_L.Width, Height);
                 e.Graphics.FillRectangle(brush, _borderImageSelected_L.Width, 0, Width - _borderImageSelected_L.Width - _borderImageSelected_R.Width, Height);
+                brush.Dispose();
                 e.Graphics.DrawImage(_borderImageSelected_R, Width - _borderImageSelected_R.Width, 0, _borderImageSelected_R.Width, Height);
             }
             else
             {
-                e.Graphics.DrawLines(new Pen(ColorTranslator.FromHtml("#004e91")), new Point[]{
+                Pen pen = new Pen(ColorTranslator.FromHtml("#004e91"));
+                e.Graphics.DrawLines(pen, new Point[]{
                     new Point(0, 0),
                     new Point(Width - 1, 0),
                     new Point(Width - 1, Height - 1),
                     new Point(0, Height - 1),
                     new Point(0, 0)
                 });
+                pen.Dispose();
             }
         }
 

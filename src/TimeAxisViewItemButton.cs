@@ -181,7 +181,6 @@ namespace TimeAxisControl
                 SetPaintImage();
             }
         }
-        private Graphics _g;
         private Bitmap _printImage;
 
         public TimeAxisViewItemButton()
@@ -209,11 +208,11 @@ namespace TimeAxisControl
         {
             if (Visible && ParentControl != null)
             {
-                // The Graphics is created once from the parent and reused; a parent set later is
-                // not picked up.
-                if (_g == null)
-                    _g = ParentControl.CreateGraphics();
-                PaintControl(_g);
+                // A Graphics is made from the parent for each drawing and released after it.
+                using (Graphics g = ParentControl.CreateGraphics())
+                {
+                    PaintControl(g);
+                }
             }
         }
 

@@ -60,8 +60,9 @@ namespace TimeAxisControl
 
         /// <summary>
         /// Raised by every property setter; it is null until a handler subscribes, which is why
-        /// each setter tests it first.
+        /// each setter tests it first. Its handlers are not serialized with the data.
         /// </summary>
+        [field: NonSerialized]
         public event TramsitionChangeEvent ValeuChanged;
 
         /// <summary>

@@ -1,6 +1,8 @@
 using System;
 using System.Drawing;
+using System.IO;
 using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading;
 using System.Windows.Forms;
 using TimeAxisControl.OperationHistory;
@@ -186,6 +188,10 @@ namespace TimeAxisControl.Tests
                 Host.Invoke(b, "OnMouseUp", Host.At(50));
                 Assert.Null(view.SelectedItem);
                 Assert.False(b.Selected);
+                // A clip on no timeline is selected by a click as well.
+                var loose = new TimeAxisViewItem();
+                Host.Invoke(loose, "OnMouseDown", Host.At(50));
+                Assert.True(loose.Selected);
             }
         }
 
@@ -274,6 +280,13 @@ namespace TimeAxisControl.Tests
                 data.VideoTimeLength = 30 * view.TimeProportion;
                 Assert.Equal(70, b.Left);
                 Assert.Equal(170, c.Left);
+                // A transition a clip listens to is still saved as a host saves it.
+                using (var stream = new MemoryStream())
+                {
+                    new BinaryFormatter().Serialize(stream, data);
+                    stream.Position = 0;
+                    Assert.Equal(data.VideoTimeLength, ((TramsitionData)new BinaryFormatter().Deserialize(stream)).VideoTimeLength);
+                }
                 Assert.Equal(OperationMode.TramsitionChange, view.ControlHistory.GetNextBackInfo().OperationMode);
                 view.ControlHistory.Back();
                 Assert.Null(a.Tramsition);
@@ -490,6 +503,16 @@ namespace TimeAxisControl.Tests
                 Assert.Equal(Cursors.VSplit, clip.Cursor);
                 Host.Invoke(clip, "OnMouseMove", Host.At(100));
                 Assert.Equal(Cursors.Default, clip.Cursor);
+                // A clip on no timeline draws its image too, and a new size lets the old
+                // background go.
+                var loose = new TimeAxisViewItem { Width = 200, Image = clip.Image };
+                using (var bitmap = Host.Paint(loose))
+                {
+                    Assert.Equal(Color.Red.ToArgb(), bitmap.GetPixel(40, 30).ToArgb());
+                }
+                var oldBackground = loose.BackgroundImage;
+                loose.Width = 100;
+                Assert.Throws<ArgumentException>(() => oldBackground.Width);
             }
         }
     }
