@@ -204,7 +204,7 @@ namespace TimeAxisControl
         [Description("是否为选中状态")]
         [DefaultValue(true)]
         [Browsable(true)]
-        public new bool Selected
+        public bool Selected
         {
             get { return _selected; }
             set
@@ -256,7 +256,7 @@ namespace TimeAxisControl
         [Category("外观")]
         [Description("渐变背景顶部颜色")]
         [Browsable(true)]
-        public new Color GradientTopColor
+        public Color GradientTopColor
         {
             get { return _gradientTopColor; }
             set
@@ -269,7 +269,7 @@ namespace TimeAxisControl
         [Category("外观")]
         [Description("渐变背景底部颜色")]
         [Browsable(true)]
-        public new Color GradientBottomColor
+        public Color GradientBottomColor
         {
             get { return _gradientBottomColor; }
             set
@@ -282,7 +282,7 @@ namespace TimeAxisControl
         [Category("外观")]
         [Description("渐变背景顶部颜色(选中状态下)")]
         [Browsable(true)]
-        public new Color GradientTopColorSelected
+        public Color GradientTopColorSelected
         {
             get { return _gradientTopColorSelected; }
             set
@@ -295,7 +295,7 @@ namespace TimeAxisControl
         [Category("外观")]
         [Description("渐变背景底部颜色(选中状态下)")]
         [Browsable(true)]
-        public new Color GradientBottomColorSelected
+        public Color GradientBottomColorSelected
         {
             get { return _gradientBottomColorSelected; }
             set
