@@ -319,7 +319,7 @@ namespace TimeAxisControl
         /// times are divided by it to get pixels. The default 80,000 makes 1 px equal 0.08 s, so a
         /// 20 px ruler tick spans 1.6 s.
         /// </summary>
-        private long _timeProportion = (long)8E4;
+        private long _timeProportion = 80000;
         [Browsable(false)]
         public long TimeProportion
         {
@@ -493,7 +493,7 @@ namespace TimeAxisControl
             this._controlHistory = new ControlHistory(this);
             this._controlHistory.AddRecorded += (sender, e) => { AddRecorded?.Invoke(this, e); };
             // _nowTimeScale is already 0, so this setter does nothing here.
-            this.NowTimeScale = (long)0;
+            this.NowTimeScale = 0;
             //默认参数信息
             this.Height = 227;//高度
             #region 区域信息
@@ -1797,7 +1797,7 @@ namespace TimeAxisControl
                     left = this.GetNextLeftByIndex(this.VideoItems[this.VideoItems.Count - 1]);
                 }
             }
-            return left; ;
+            return left;
         }
         int GetLocationByMouseByList(Point pMouse, ref int width, List<TimeAxisViewItem> lst)
         {
@@ -2004,7 +2004,7 @@ namespace TimeAxisControl
                     }
                 }
             }
-            return left; ;
+            return left;
         }
         int GetLocationByMouseByList(Point pMouse, List<TimeAxisViewItem> lst, TimeAxisViewItem tavi)
         {
@@ -2405,11 +2405,10 @@ namespace TimeAxisControl
             if (result.Group == Timelines.Video)
             {
                 int left;
-                int countTemp = oldIndex;
                 // Video clips from the removed position onward are re-packed end to end, each
                 // starting at its predecessor's end minus that clip's transition overlap. The
                 // first clip starts at 0.
-                for (int i = countTemp; i < this.VideoItems.Count; i++)
+                for (int i = oldIndex; i < this.VideoItems.Count; i++)
                 {
                     if (i == 0)
                     {
@@ -2531,17 +2530,16 @@ namespace TimeAxisControl
                 historyInfo.OperationItem = item;
                 historyInfo.ItemSetInfo = tagInfo;
                 var lst = this.GetArrayByTimeLine(item.Group);
-                var indexTemp = oldIndex;
                 // An index equal to the track's current count is stored as -1, the same "last"
                 // marker AddItemInfo uses. This only matches once the item has already been
                 // removed from the list.
-                if (indexTemp == lst.Count)
+                if (oldIndex == lst.Count)
                 {
                     historyInfo.OperationIndex = -1;
                 }
                 else
                 {
-                    historyInfo.OperationIndex = indexTemp;
+                    historyInfo.OperationIndex = oldIndex;
                 }
                 this.ControlHistory.AddRecord(historyInfo);
             }
