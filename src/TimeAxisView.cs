@@ -1456,9 +1456,9 @@ namespace TimeAxisControl
         /// <param name="e"></param>
         private void panItems_DragEnter(object sender, DragEventArgs e)
         {
-            // _isDragDroping is set by DragOver and cleared on leave or drop, so DragDrop does
+            // _isDragDropping is set by DragOver and cleared on leave or drop, so DragDrop does
             // nothing unless a DragOver ran first.
-            if (!this.CanDragDrop || _isDragDroping) return;//不允许拖入
+            if (!this.CanDragDrop || _isDragDropping) return;//不允许拖入
             // Clip data is always accepted. A transition is accepted only when the video track has
             // at least one clip.
             if ((e.Data.GetData(typeof(TimeAxisViewItem)) is TimeAxisViewItem) ||
@@ -1472,13 +1472,13 @@ namespace TimeAxisControl
         private void panItems_DragLeave(object sender, EventArgs e)
         {
             SetDragTempBoxHidden();
-            _isDragDroping = false;
+            _isDragDropping = false;
         }
 
         private void panItems_DragDrop(object sender, DragEventArgs e)
         {
-            if (!this.CanDragDrop || !_isDragDroping) return;//不允许拖入
-            this._isDragDroping = false;
+            if (!this.CanDragDrop || !_isDragDropping) return;//不允许拖入
+            this._isDragDropping = false;
             SetDragTempBoxHidden();
             var obj = e.Data.GetData(typeof(TimeAxisViewItem)) as TimeAxisViewItem;
             if (obj != null)
@@ -1614,7 +1614,7 @@ namespace TimeAxisControl
         /// <summary>
         /// 是否正在拖入数据
         /// </summary>
-        private bool _isDragDroping;
+        private bool _isDragDropping;
         /// <summary>
         /// 拖入时中
         /// </summary>
@@ -1623,7 +1623,7 @@ namespace TimeAxisControl
         private void panItems_DragOver(object sender, DragEventArgs e)
         {
             if (!this.CanDragDrop) return;//不允许拖入
-            this._isDragDroping = true;
+            this._isDragDropping = true;
             var obj = e.Data.GetData(typeof(TimeAxisViewItem)) as TimeAxisViewItem;
             if (obj != null)
             {
@@ -1639,7 +1639,7 @@ namespace TimeAxisControl
                     // DragDrop then overwrites it with the single track that was hit.
                     if ((obj.Group & Timelines.Video) == Timelines.Video)
                     {
-                        x = GetLocationByMouseForViedo(p);
+                        x = GetLocationByMouseForVideo(p);
                         top = 1;
                         height = this.ViewVideoHeight - 1;
                     }
@@ -1760,7 +1760,7 @@ namespace TimeAxisControl
         /// </summary>
         /// <param name="pMouse"></param>
         /// <returns></returns>
-        int GetLocationByMouseForViedo(Point pMouse)
+        int GetLocationByMouseForVideo(Point pMouse)
         {
             // This returns the Left a dropped clip should take. In the left half of a clip it is
             // that clip's start; in the right half it is after the clip; past all clips it is
@@ -1820,7 +1820,7 @@ namespace TimeAxisControl
             if (tavCurrent != null)
             {
                 //增加数据时没有重复
-                bool isfind = false;
+                bool isFound = false;
                 int indexTemp = lst.IndexOf(tavCurrent);
                 if (pMouse.X <= tavCurrent.Width / 2 + tavCurrent.Left)
                 {
@@ -1828,18 +1828,18 @@ namespace TimeAxisControl
                     if (indexTemp > 0 && lst[indexTemp - 1].Left + lst[indexTemp - 1].Width < tavCurrent.Left)
                     {
                         left = lst[indexTemp - 1].Left + lst[indexTemp - 1].Width;
-                        isfind = true;
+                        isFound = true;
                     }
                     else if (indexTemp == 0 && tavCurrent.Left > 1)
                     {
                         left = 0;
-                        isfind = true;
+                        isFound = true;
                     }
                 }
                 // A gap was found before the item. Example: a gap from 100 to 180 with width 50
                 // gives left 130, so the new item ends at 180; with width 120, left is 100 and
                 // width shrinks to 80.
-                if (isfind)
+                if (isFound)
                 {
                     //在前面空白区域找到了一个符号区域，这时候比较两者大小
                     if (left + width < tavCurrent.Left)
@@ -1863,13 +1863,13 @@ namespace TimeAxisControl
                             if (lst[i].Left > lst[i - 1].Left + lst[i - 1].Width)
                             {
                                 left = lst[i - 1].Left + lst[i - 1].Width;
-                                isfind = true;
+                                isFound = true;
                                 indexTemp = i - 1;
                                 break;
                             }
                         }
                     }
-                    if (isfind)
+                    if (isFound)
                     {
                         int offset = lst[indexTemp + 1].Left - (lst[indexTemp].Left + lst[indexTemp].Width);
                         if (offset < width) width = offset;
@@ -1944,7 +1944,7 @@ namespace TimeAxisControl
         /// </summary>
         /// <param name="pMouse"></param>
         /// <returns></returns>
-        int GetLocationByMouseForViedo(Point pMouse, TimeAxisViewItem tavi)
+        int GetLocationByMouseForVideo(Point pMouse, TimeAxisViewItem tavi)
         {
             // pMouse is in the dragged item's coordinates, so pMouse.X + tavi.Left is the panel x.
             // Returning tavi.Left means no move: when hovering over the clip itself, the left half
@@ -2029,7 +2029,7 @@ namespace TimeAxisControl
             if (tavCurrent != null && tavi != tavCurrent)
             {
                 //增加数据时没有重复
-                bool isfind = false;
+                bool isFound = false;
                 //试图将新Item覆盖的对象移动到新Item左侧
                 int indexTemp = lst.IndexOf(tavCurrent);
                 if (pMouse.X + tavi.Left <= tavCurrent.Width / 2 + tavCurrent.Left)
@@ -2038,16 +2038,16 @@ namespace TimeAxisControl
                     if (indexTemp > 0 && (tavCurrent.Left - (lst[indexTemp - 1].Left + lst[indexTemp - 1].Width)) >= tavi.Width)
                     {
                         left = tavCurrent.Left - tavi.Width;
-                        isfind = true;
+                        isFound = true;
                     }
                     else if (indexTemp == 0 && tavCurrent.Left >= tavi.Width)
                     {
                         left = tavCurrent.Left - tavi.Width;
-                        isfind = true;
+                        isFound = true;
                     }
                 }
                 //在覆盖新Item左侧没有找到适合区域，在覆盖项右侧寻找
-                if (!isfind)
+                if (!isFound)
                 {
                     //如果没有找到，后面查找符合区域
                     //查找的起始点为覆盖新Item左侧开始
@@ -2059,12 +2059,12 @@ namespace TimeAxisControl
                             if (lst[i] == tavi || (lst[i].Left - (lst[i - 1].Left + lst[i - 1].Width)) >= tavi.Width)
                             {
                                 left = lst[i - 1].Left + lst[i - 1].Width;
-                                isfind = true;
+                                isFound = true;
                                 break;
                             }
                         }
                     }
-                    if (!isfind)
+                    if (!isFound)
                     {
                         //没找到空白区域直接放在末尾
                         left = lst[lst.Count - 1].Left + lst[lst.Count - 1].Width;
@@ -2205,7 +2205,7 @@ namespace TimeAxisControl
                     switch (tavi.Group)
                     {
                         case Timelines.Video:
-                            this._iLeft = GetLocationByMouseForViedo(e.Location, tavi);
+                            this._iLeft = GetLocationByMouseForVideo(e.Location, tavi);
                             break;
                         case Timelines.Image:
                             this._iLeft = GetLocationByMouseByList(e.Location, this._imageItems, tavi);

@@ -651,12 +651,12 @@ namespace TimeAxisControl
 
             if (IsDisplayText) PaintText(e);
 
-            paintTramsition(e);
+            PaintTramsition(e);
 
             Parent?.Parent?.Invalidate(false);
         }
 
-        private void paintTramsition(PaintEventArgs e)
+        private void PaintTramsition(PaintEventArgs e)
         {
             int top = 5;
             int height = this.Height - 10;
