@@ -590,7 +590,7 @@ namespace TimeAxisControl
                 int offsetX = e.X - this._mouseDownMouseX;
                 // The new time is the time at mouse-down plus the horizontal drag in pixels times
                 // TimeProportion.
-                long newTime = offsetX * this.TimeProportion + this._mouseDownOldData;
+                long newTime = offsetX * this.TimeProportion + this._mouseDownTimeScale;
                 // The time is clamped to the visible part of panItems. Example: with 100 px
                 // scrolled (DisplayRectangle.Left -100), a 500 px wide panel and TimeProportion
                 // 80,000, the range is 8,000,000 to 48,000,000 µs.
@@ -635,7 +635,7 @@ namespace TimeAxisControl
                 // The mouse X and the cursor time at the press are kept, so each move is computed
                 // from them rather than from the previous move.
                 this._mouseDownMouseX = e.X;
-                this._mouseDownOldData = this.NowTimeScale;
+                this._mouseDownTimeScale = this.NowTimeScale;
                 this._btnTimeScale.IsMouseDown = true;
             }
         }
@@ -971,11 +971,11 @@ namespace TimeAxisControl
             // DataDrapDrop fires before the history record and before the track is re-sorted.
             if (isDragDrop)
             {
-                DataDrapDropEventArgs DataDrapDropE = new DataDrapDropEventArgs();
-                DataDrapDropE.DragData = tavi;
+                DataDrapDropEventArgs dropArgs = new DataDrapDropEventArgs();
+                dropArgs.DragData = tavi;
                 if (this.DataDrapDrop != null)
                 {
-                    DataDrapDrop(this, DataDrapDropE);
+                    DataDrapDrop(this, dropArgs);
                 }
             }
             // The item must already be in its track list, put there by SetInfoForAdd or
@@ -1006,15 +1006,15 @@ namespace TimeAxisControl
                 this.ControlHistory.AddRecord(historyInfo);
             }
             //数据项排序
-            ItemMovedEventArgs item = new ItemMovedEventArgs();
+            ItemMovedEventArgs movedArgs = new ItemMovedEventArgs();
             // OldIndex -1 marks a video item that had no earlier position. Other tracks keep the
             // default.
             if (tavi.Group == Timelines.Video)
             {
-                item.OldIndex = -1;
+                movedArgs.OldIndex = -1;
             }
-            item.Tavi = tavi;
-            this.OnItemMoved(item);
+            movedArgs.Tavi = tavi;
+            this.OnItemMoved(movedArgs);
             //选中调整项
             this.SelectedItem = tavi;
         }
@@ -1046,7 +1046,7 @@ namespace TimeAxisControl
                     int left = 0;
                     if (nearIndex >= 0)
                     {
-                        left = this.GetNextLeftByIndex(this.VideoItems[nearIndex]);
+                        left = this.GetNextLeft(this.VideoItems[nearIndex]);
                     }
                     tavi.Left = left;
                     //处理Item集合
@@ -1054,7 +1054,7 @@ namespace TimeAxisControl
                     this.VideoItems.Insert(newIndex, tavi);
                     for (int i = newIndex + 1; i < this.VideoItems.Count; i++)
                     {
-                        left = this.GetNextLeftByIndex(this.VideoItems[i - 1]);
+                        left = this.GetNextLeft(this.VideoItems[i - 1]);
                         this.VideoItems[i].Left = left;
                     }
                     break;
@@ -1102,7 +1102,7 @@ namespace TimeAxisControl
         /// Example: Left 100, Width 200, a VideoTimeLength of 1,600,000 µs and TimeProportion
         /// 80,000 give a 20 px overlap, so the next Left is 280.
         /// </summary>
-        int GetNextLeftByIndex(TimeAxisViewItem tavi)
+        int GetNextLeft(TimeAxisViewItem tavi)
         {
 
             int left = tavi.Left + tavi.Width;
@@ -1515,23 +1515,23 @@ namespace TimeAxisControl
                 //图片区域
                 else if (this.ImageRectangle.Contains(p))
                 {
-                    // The width comes from _iWidth, the value DragOver fitted to the gap. The item
-                    // is appended, and AddItemInfo re-sorts the track.
-                    obj.Width = this._iWidth;
+                    // The width comes from _previewWidth, the value DragOver fitted to the gap. The
+                    // item is appended, and AddItemInfo re-sorts the track.
+                    obj.Width = this._previewWidth;
                     this._imageItems.Add(obj);
                     obj.Group = Timelines.Image;
                 }
                 //文字区域
                 else if (this.TextRectangle.Contains(p))
                 {
-                    obj.Width = this._iWidth;
+                    obj.Width = this._previewWidth;
                     this._textItems.Add(obj);
                     obj.Group = Timelines.Text;
                 }
                 //声音
                 else if (this.MusicRectangle.Contains(p))
                 {
-                    obj.Width = this._iWidth;
+                    obj.Width = this._previewWidth;
                     this._audioItems.Add(obj);
                     obj.Group = Timelines.Audio;
                 }
@@ -1679,13 +1679,14 @@ namespace TimeAxisControl
                 if (height != -2)
                 {
                     e.Effect = e.AllowedEffect;
-                    this._iWidth = width;
+                    this._previewWidth = width;
                     obj.Left = x;
                     obj.Top = top;
                     obj.Height = height;
                     SetDragTempBoxShow(x, top, width, height);
                     // The item with its updated Left, Top and Height is stored back in the data
-                    // object, and _iWidth keeps the width fitted to the gap; DragDrop uses both.
+                    // object, and _previewWidth keeps the width fitted to the gap; DragDrop uses
+                    // both.
                     e.Data.SetData(obj);
                     return;
                 }
@@ -1785,7 +1786,7 @@ namespace TimeAxisControl
                 }
                 else
                 {
-                    left = this.GetNextLeftByIndex(tCur);
+                    left = this.GetNextLeft(tCur);
                 }
             }
             //大于集合中的所有对象
@@ -1794,7 +1795,7 @@ namespace TimeAxisControl
                 left = this.panItems.DisplayRectangle.Left;
                 if (this.VideoItems != null && this.VideoItems.Count > 0)
                 {
-                    left = this.GetNextLeftByIndex(this.VideoItems[this.VideoItems.Count - 1]);
+                    left = this.GetNextLeft(this.VideoItems[this.VideoItems.Count - 1]);
                 }
             }
             return left;
@@ -2008,9 +2009,9 @@ namespace TimeAxisControl
         }
         int GetLocationByMouseByList(Point pMouse, List<TimeAxisViewItem> lst, TimeAxisViewItem tavi)
         {
-            // The search starts from _iLeft, so when no branch below changes it, the previous
+            // The search starts from _previewLeft, so when no branch below changes it, the previous
             // preview position stays.
-            int left = this._iLeft;
+            int left = this._previewLeft;
 
             #region 将数据添加进去
             //得到当前想要插入的数据
@@ -2144,8 +2145,8 @@ namespace TimeAxisControl
                 // value, so both must stay in item coordinates.
                 this._mouseDownMouseX = e.X;
                 this._mouseMoveMouseLastX = e.X;
-                this._iLeft = tavi.Left;
-                this._iWidth = tavi.Width;
+                this._previewLeft = tavi.Left;
+                this._previewWidth = tavi.Width;
             }
         }
         private int _mouseDownMouseX;
@@ -2162,21 +2163,21 @@ namespace TimeAxisControl
             var tavi = sender as TimeAxisViewItem;
             if (tavi != null && tavi.IsMouseDown)
             {
-                this._iLeft = tavi.Left;
+                this._previewLeft = tavi.Left;
                 if (tavi.IsTensileLeft)
                 {
                     // Dragging the left edge moves Left by the mouse delta and shrinks Width by
                     // the same amount, so the right edge stays where it was.
-                    this._iLeft = tavi.Left + e.X - this._mouseDownMouseX;
-                    this._iWidth = tavi.Width - (e.X - this._mouseDownMouseX);
+                    this._previewLeft = tavi.Left + e.X - this._mouseDownMouseX;
+                    this._previewWidth = tavi.Width - (e.X - this._mouseDownMouseX);
                     // Width never drops below 1, and Left is pulled back so that Left + Width
                     // still equals the old right edge. Example: Left 100, Width 50, delta 60 gives
                     // Left 160, Width -10, then Left 149, Width 1, with the right edge still at
                     // 150.
-                    if (this._iWidth < 1)
+                    if (this._previewWidth < 1)
                     {
-                        this._iLeft -= (1 - this._iWidth);
-                        this._iWidth = 1;
+                        this._previewLeft -= (1 - this._previewWidth);
+                        this._previewWidth = 1;
                     }
 
                 }
@@ -2187,37 +2188,37 @@ namespace TimeAxisControl
                     {
                         endX = this.panItems.Width - this.panItems.DisplayRectangle.Left;
                     }
-                    this._iWidth = tavi.Width + (endX - this._mouseDownMouseX);
-                    if (this._iWidth < 1)
+                    this._previewWidth = tavi.Width + (endX - this._mouseDownMouseX);
+                    if (this._previewWidth < 1)
                     {
-                        this._iWidth = 1;
+                        this._previewWidth = 1;
                     }
                 }
                 else
                 {
-                    // A move is only previewed here: _iLeft is computed and the frame is drawn.
-                    // The item itself moves in data_MouseUp.
+                    // A move is only previewed here: _previewLeft is computed and the frame is
+                    // drawn. The item itself moves in data_MouseUp.
                     if (!this.CanMoveItem)
                     {
                         return;
                     }
-                    this._iLeft = tavi.Left;
+                    this._previewLeft = tavi.Left;
                     switch (tavi.Group)
                     {
                         case Timelines.Video:
-                            this._iLeft = GetLocationByMouseForVideo(e.Location, tavi);
+                            this._previewLeft = GetLocationByMouseForVideo(e.Location, tavi);
                             break;
                         case Timelines.Image:
-                            this._iLeft = GetLocationByMouseByList(e.Location, this._imageItems, tavi);
+                            this._previewLeft = GetLocationByMouseByList(e.Location, this._imageItems, tavi);
                             break;
                         case Timelines.Text:
-                            this._iLeft = GetLocationByMouseByList(e.Location, this._textItems, tavi);
+                            this._previewLeft = GetLocationByMouseByList(e.Location, this._textItems, tavi);
                             break;
                         case Timelines.Audio:
-                            this._iLeft = GetLocationByMouseByList(e.Location, this._audioItems, tavi);
+                            this._previewLeft = GetLocationByMouseByList(e.Location, this._audioItems, tavi);
                             break;
                     }
-                    SetDragTempBoxShow(this._iLeft, tavi.Top, tavi.Width, tavi.Height);
+                    SetDragTempBoxShow(this._previewLeft, tavi.Top, tavi.Width, tavi.Height);
                     return;
                 }
                 // Image, text and audio clips may not overlap their neighbours. A left stretch
@@ -2240,17 +2241,17 @@ namespace TimeAxisControl
                         {
                             iLeftTemp = tavisTemp[indexTemp - 1].Left + tavisTemp[indexTemp - 1].Width;
                         }
-                        if (this._iLeft < iLeftTemp)
+                        if (this._previewLeft < iLeftTemp)
                         {
-                            this._iWidth -= iLeftTemp - this._iLeft;
-                            this._iLeft = iLeftTemp;
+                            this._previewWidth -= iLeftTemp - this._previewLeft;
+                            this._previewLeft = iLeftTemp;
                         }
                     }
                     else if (tavi.IsTensileRight)
                     {
-                        if (indexTemp != tavisTemp.Count - 1 && this._iLeft + this._iWidth >= tavisTemp[indexTemp + 1].Left)
+                        if (indexTemp != tavisTemp.Count - 1 && this._previewLeft + this._previewWidth >= tavisTemp[indexTemp + 1].Left)
                         {
-                            this._iWidth = tavisTemp[indexTemp + 1].Left - this._iLeft;
+                            this._previewWidth = tavisTemp[indexTemp + 1].Left - this._previewLeft;
                         }
                     }
 
@@ -2260,16 +2261,16 @@ namespace TimeAxisControl
                 // them, and the frame shows whatever it leaves. The sender is the item, not this
                 // control.
                 TensileEventArgs argv = new TensileEventArgs();
-                argv.ChangeLeft = this._iLeft;
-                argv.ChangeWidth = this._iWidth;
+                argv.ChangeLeft = this._previewLeft;
+                argv.ChangeWidth = this._previewWidth;
                 argv.Item = tavi;
                 if (this.Tensiling != null)
                 {
                     this.Tensiling(tavi, argv);
                 }
-                this._iLeft = argv.ChangeLeft;
-                this._iWidth = argv.ChangeWidth;
-                SetDragTempBoxShow(this._iLeft, tavi.Top, this._iWidth, tavi.Height);
+                this._previewLeft = argv.ChangeLeft;
+                this._previewWidth = argv.ChangeWidth;
+                SetDragTempBoxShow(this._previewLeft, tavi.Top, this._previewWidth, tavi.Height);
 
             }
             else
@@ -2288,7 +2289,7 @@ namespace TimeAxisControl
                 // Left and Width are unchanged; only the Tensiled event is skipped in that case.
                 if (tavi.IsTensileLeft || tavi.IsTensileRight)
                 {
-                    ItemTensile(tavi, this._iLeft, this._iWidth);
+                    ItemTensile(tavi, this._previewLeft, this._previewWidth);
                 }
                 else
                 {
@@ -2297,9 +2298,9 @@ namespace TimeAxisControl
                         return;
                     }
                     // MoveItem is called only when the preview differs from the current Left.
-                    if (tavi.Left != this._iLeft)
+                    if (tavi.Left != this._previewLeft)
                     {
-                        MoveItem(tavi, this._iLeft);
+                        MoveItem(tavi, this._previewLeft);
                     }
                 }
             }
@@ -2416,7 +2417,7 @@ namespace TimeAxisControl
                     }
                     else
                     {
-                        left = this.GetNextLeftByIndex(this.VideoItems[i - 1]);
+                        left = this.GetNextLeft(this.VideoItems[i - 1]);
                     }
                     this.VideoItems[i].Left = left;
                 }
@@ -2631,7 +2632,7 @@ namespace TimeAxisControl
         #endregion
 
         #region 本地变量
-        int _iLeft, _iWidth;
+        int _previewLeft, _previewWidth;
         /// <summary>
         /// 声音按钮
         /// </summary>
@@ -2647,7 +2648,7 @@ namespace TimeAxisControl
         /// <summary>
         /// 按下时间刻度按钮时的时间刻度
         /// </summary>
-        private long _mouseDownOldData;
+        private long _mouseDownTimeScale;
 
         #endregion
 

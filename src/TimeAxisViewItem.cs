@@ -60,7 +60,7 @@ namespace TimeAxisControl
         private TimeAxisViewItemButton _btnTensileLeft;  //左拉伸按钮
         private TimeAxisViewItemButton _btnTensileRight; //右拉伸按钮
 
-        private bool _btnLastTensile;
+        private bool _lastTensileWasLeft;
 	    private ArrayList SubControls;                  //存储子控件
 
         private bool _selected;
@@ -484,7 +484,7 @@ namespace TimeAxisControl
 
             if (CanTensile)//根据子控件是否允许拉伸，完成拉伸动作
             {
-                if (_btnLastTensile)
+                if (_lastTensileWasLeft)
                 {
                     if (_btnTensileLeft.Rectangle.Contains(e.Location))
                     {
@@ -552,12 +552,12 @@ namespace TimeAxisControl
             if (_btnTensileLeft.IsMouseDown)//左拉伸按钮按下时
             {
                 _btnTensileLeft.IsMouseDown = false;
-                _btnLastTensile = true;
+                _lastTensileWasLeft = true;
             }
             if (_btnTensileRight.IsMouseDown)
             {
                 _btnTensileRight.IsMouseDown = false;
-                _btnLastTensile = false;
+                _lastTensileWasLeft = false;
             }
         }
 

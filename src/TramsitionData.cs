@@ -32,11 +32,11 @@ namespace TimeAxisControl
             {
                 // This setter has no equality check, so assigning the same path still raises
                 // ValeuChanged.
-                string oldtar = _filePath;
+                string oldValue = _filePath;
                 _filePath = value;
                 if (ValeuChanged != null)
                 {
-                    ValeuChanged(this, new TramsitionChangeEventArgs("FilePath", oldtar));
+                    ValeuChanged(this, new TramsitionChangeEventArgs("FilePath", oldValue));
                 }
             }
         }
@@ -49,11 +49,11 @@ namespace TimeAxisControl
             get { return _thumbnailPath; }
             set
             {
-                string oldtar = _thumbnailPath;
+                string oldValue = _thumbnailPath;
                 _thumbnailPath = value;
                 if (ValeuChanged != null)
                 {
-                    ValeuChanged(this, new TramsitionChangeEventArgs("ThumbnailPath", oldtar));
+                    ValeuChanged(this, new TramsitionChangeEventArgs("ThumbnailPath", oldValue));
                 }
             }
         }
@@ -74,11 +74,11 @@ namespace TimeAxisControl
             set
             {
                 // No equality check here, so reassigning the same ID still notifies.
-                int oldtar = _hId;
+                int oldValue = _hId;
                 _hId = value;
                 if (ValeuChanged != null)
                 {
-                    ValeuChanged(this, new TramsitionChangeEventArgs("HId", oldtar));
+                    ValeuChanged(this, new TramsitionChangeEventArgs("HId", oldValue));
                 }
             }
         }
@@ -91,11 +91,11 @@ namespace TimeAxisControl
             get { return _itemId; }
             set
             {
-                int oldtar = _itemId;
+                int oldValue = _itemId;
                 _itemId = value;
                 if (ValeuChanged != null)
                 {
-                    ValeuChanged(this, new TramsitionChangeEventArgs("ItemId", oldtar));
+                    ValeuChanged(this, new TramsitionChangeEventArgs("ItemId", oldValue));
                 }
             }
         }
@@ -112,11 +112,11 @@ namespace TimeAxisControl
                 // unchanged.
                 if (_mediaTime != value)
                 {
-                    long oldtar = _mediaTime;
+                    long oldValue = _mediaTime;
                     _mediaTime = value;
                     if (ValeuChanged != null)
                     {
-                        ValeuChanged(this, new TramsitionChangeEventArgs("MediaTime", oldtar));
+                        ValeuChanged(this, new TramsitionChangeEventArgs("MediaTime", oldValue));
                     }
                 }
             }
@@ -132,13 +132,13 @@ namespace TimeAxisControl
             {
                 if (_videoTimeLength != value)
                 {
-                    long oldtar = _videoTimeLength;
+                    long oldValue = _videoTimeLength;
                     _videoTimeLength = value;
                     if (ValeuChanged != null)
                     {
                         // The event reports this property under the name "VideoEndTime", not
                         // "VideoTimeLength", so handlers must match that string.
-                        ValeuChanged(this, new TramsitionChangeEventArgs("VideoEndTime", oldtar));
+                        ValeuChanged(this, new TramsitionChangeEventArgs("VideoEndTime", oldValue));
                     }
                 }
             }
@@ -153,11 +153,11 @@ namespace TimeAxisControl
             set 
             {
                 // The old Bitmap is passed to handlers as is and is not disposed here.
-                Bitmap oldtar = _thumbnailImage;
+                Bitmap oldValue = _thumbnailImage;
                 _thumbnailImage = value;
                 if (ValeuChanged != null)
                 {
-                    ValeuChanged(this, new TramsitionChangeEventArgs("ThumbnailImage", oldtar));
+                    ValeuChanged(this, new TramsitionChangeEventArgs("ThumbnailImage", oldValue));
                 }
             }
         }

@@ -11,35 +11,35 @@ namespace TimeAxisControl.OperationHistory
         /// </summary>
         internal static IUndoBase GetUndoClass(OperationMode mode)
         {
-            IUndoBase af = null;
+            IUndoBase undo = null;
             switch (mode)
             {
                 case OperationMode.Add:
-                    af = new AddUndo();
+                    undo = new AddUndo();
                     break;
                 case OperationMode.Delete:
-                    af = new DeleteUndo();
+                    undo = new DeleteUndo();
                     break;
                 case OperationMode.TimeProportionChange:
-                    af = new TimeProportionChangeUndo();
+                    undo = new TimeProportionChangeUndo();
                     break;
                 case OperationMode.TramsitionChange:
-                    af = new TramsitionChangeUndo();
+                    undo = new TramsitionChangeUndo();
                     break;
                 case OperationMode.Tensile:
-                    af = new TensileUndo();
+                    undo = new TensileUndo();
                     break;
                 case OperationMode.Move:
-                    af = new MoveUndo();
+                    undo = new MoveUndo();
                     break;
               
                 case OperationMode.Split:
-                    af = new SplitUndo();
+                    undo = new SplitUndo();
                     break;
                 default:
                     throw new Exception("无对应Undo函数");
             }
-            return af;
+            return undo;
         }
     }
 }
