@@ -11,8 +11,7 @@ using Xunit;
 namespace TimeAxisControl.Tests
 {
     /// <summary>
-    /// One short test for each job the control offers (shared/JOBS.md), through the control as a
-    /// host joins it.
+    /// One short test for each job the control offers, through the control as a host joins it.
     /// </summary>
     public class JobTests
     {
